@@ -600,6 +600,7 @@ namespace LinearDesktop
         //  set desktop dimension
         void setDesktop(int height, int width)
         {
+            this.StartPosition = FormStartPosition.Manual;
             this.Location = new Point(0, 0);
             this.Height = height;
             this.Width = width;
@@ -1329,6 +1330,7 @@ namespace LinearDesktop
                 StreamReader sr = new StreamReader(fs);
                 BinaryFormatter bf = new BinaryFormatter();
                 bookmarksHT = (Hashtable)bf.Deserialize(sr.BaseStream);
+                sr.Close();
             }
             catch (FileNotFoundException)
             {

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using LinearDesktop.Controller.DataLoading;
 using LinearDesktop.Model;
 using System.Diagnostics;
 
@@ -40,7 +39,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
         private void constructDesktop()
         {
-            string file_location = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string file_location = getFolderPath(Environment.SpecialFolder.System);
             Initialize(file_location);
         }
 

@@ -111,7 +111,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
             grid_text.Text = itemdata.getFileName();
             // Index must be above 0, so a name that starts with its extension keeps its full text.
-            int last_dot_index = grid_text.Text.LastIndexOf(itemdata.getFileExtension());
+            int last_dot_index = grid_text.Text.IndexOf(itemdata.getFileExtension());
             if (last_dot_index > 0)
             {
                 grid_text.Text = grid_text.Text.Substring(0, last_dot_index);

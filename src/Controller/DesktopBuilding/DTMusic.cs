@@ -33,7 +33,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
         private void constructDesktop()
         {
-            String contentLocationPath = Environment.GetFolderPath(Environment.SpecialFolder.MyPictures);
+            String contentLocationPath = Environment.GetFolderPath(Environment.SpecialFolder.MyMusic);
             String contentLocationPath2 = Environment.GetFolderPath(Environment.SpecialFolder.MyVideos);
             Initialize(contentLocationPath);
             Initialize(contentLocationPath2);

@@ -190,7 +190,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
         void gridPic_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            PictureBox pic = (PictureBox)sender;
+            Control pic = (Control)sender;
             ItemData itemdata = (ItemData)pic.Tag;
             string file_path = itemdata.getFullFilePath();
 

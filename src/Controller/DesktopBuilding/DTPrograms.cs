@@ -16,7 +16,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
         private Panel content_panel;
         private Panel grid_base_panel;
         private int file_ctr;
-        String common_programs = Environment.GetFolderPath(Environment.SpecialFolder.CommonPrograms); 
+        String common_programs = getFolderPath(Environment.SpecialFolder.CommonPrograms); 
         String common_program_files_x86 = Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFilesX86);
         
         public DTPrograms(int height, int width)

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Windows.Forms;
 using System.IO;
 using System.Drawing;
-using LinearDesktop.Controller.DataLoading;
 using LinearDesktop.Model;
 using System.Diagnostics;
 
@@ -43,7 +42,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
         private void constructDocuments()
         {
-            string cmdfile = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string cmdfile = getFolderPath(Environment.SpecialFolder.System);
             cmdfile += "//cmd.exe";
             // Extracted once and reused as the background image of every tile's PictureBox.
             icon_4_file = System.Drawing.Icon.ExtractAssociatedIcon(cmdfile).ToBitmap();
@@ -177,7 +176,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
         {
             ArrayList toolsdata = new ArrayList();
             // The empty argument string starts cmd.exe with no command, giving a bare prompt.
-            ItemData itdata = new ItemData("Command Shell", cmdfile, "", "DOS Command Shell");
+            ItemData itdata = new ItemData("Command Shell", cmdfile, "DOS Command Shell", "");
             toolsdata.Add(itdata);
 
             string toolD = string.Copy("Checks a disk and displays a status report.\nTo see other options, type chkdsk /?");

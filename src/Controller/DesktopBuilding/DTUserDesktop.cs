@@ -17,7 +17,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
         private Panel grid_base_panel;
         private int file_ctr;
         String user_desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
-        String common_desktop = Environment.GetFolderPath(Environment.SpecialFolder.CommonDesktopDirectory);
+        String common_desktop = getFolderPath(Environment.SpecialFolder.CommonDesktopDirectory);
         
 
         public DTUserDesktop(int height, int width)

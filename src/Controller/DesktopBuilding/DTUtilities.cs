@@ -53,7 +53,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
         private void constructDocuments()
         {
             // The system folder; every entry except Windows Explorer is resolved under it.
-            string path = Environment.GetFolderPath(Environment.SpecialFolder.System);
+            string path = getFolderPath(Environment.SpecialFolder.System);
             ArrayList a_list = UtilitiesData(path);
             string file_path;
             // Counts only placed tiles, so a missing tool leaves no empty slot and the next one
@@ -267,7 +267,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
             desc = string.Copy("Explore what is in your computer.");
             // Explorer lives in the Windows folder, not the system folder, so its path is built
             // from that folder instead.
-            string win_folder = Environment.GetFolderPath(Environment.SpecialFolder.Windows);
+            string win_folder = getFolderPath(Environment.SpecialFolder.Windows);
             f_name = win_folder + "\\" + "explorer.exe";
             itemdata = new ItemData("Windows Explorer", f_name, desc, "");
             curr_list.Add(itemdata);            
@@ -390,7 +390,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
             curr_list.Add(itemdata);            
 
             desc = string.Copy("A service is an application type that runs in the background. \nService applications typically provide features such as client/server \napplications, Web servers, database servers, and other server-based applications \nto users, both locally and across the network.");
-            f_name = path + "\\" + ".msc";
+            f_name = path + "\\" + "services.msc";
             itemdata = new ItemData("Services", f_name, desc, "");
             curr_list.Add(itemdata);
 
@@ -482,7 +482,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
             curr_list.Add(itemdata);            
 
             desc = string.Copy("A local user or group is an account that can be granted \npermissions and rights from your computer. You can add local users, global users, \nand global groups to local groups. Domain or global users and groups are managed \nby your network administrator. ");
-            f_name = path + "\\" + ".msc";
+            f_name = path + "\\" + "lusrmgr.msc";
             itemdata = new ItemData("Local Users & Groups", f_name, desc, "");
             curr_list.Add(itemdata);            
             

@@ -3,7 +3,6 @@ using System.Drawing;
 using System;
 using System.IO;
 using System.Diagnostics;
-using LinearDesktop.Controller.DataLoading;
 using LinearDesktop.Model;
 
 namespace LinearDesktop.Controller.DesktopBuilding
