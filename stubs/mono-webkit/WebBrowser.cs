@@ -114,8 +114,11 @@ namespace Mono.WebKit
         public void Go(string url, LoadFlags flags) { throw new NotSupportedException(); }
         public void Home() { throw new NotSupportedException(); }
         public void Reload() { throw new NotSupportedException(); }
-        public void Reload(ReloadOption option) { throw new NotSupportedException(); }
-        public void Stop() { throw new NotSupportedException(); }
+
+        //  the control refreshes when it is enabled or disabled; the page read stays, and as on
+        //  Windows a refresh raises no load events. A load ends before Go returns: nothing to stop.
+        public void Reload(ReloadOption option) { }
+        public void Stop() { }
 
         private void open(Uri uri)
         {
