@@ -1,3 +1,4 @@
+using System.Drawing;
 using System.Windows.Forms;
 using LinearDesktop.Controller;
 using Xunit;
@@ -18,6 +19,7 @@ namespace LinearDesktop.Tests
             LinearDesktop desktop = Host.start();
 
             Assert.True(desktop.Visible);
+            Assert.Equal(new Point(0, 0), desktop.Location);
             Assert.Equal(9, Host.find<Panel>(desktop, "pnlIndicatorDT").Controls.Count);
             Assert.Equal(9, desktop.getPanelDTContents().Controls.Count);
             Assert.Single(Host.find<Panel>(desktop, "pnlProgram").Controls);
