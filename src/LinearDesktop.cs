@@ -750,6 +750,7 @@ namespace LinearDesktop
                         userPrograms.Add(stLine);
                     }
                 }
+                oProgsRd.Close();
 
                 // return null if user defined programs is empty
                 if (userPrograms.Count == 0)
@@ -1080,6 +1081,8 @@ namespace LinearDesktop
                 pnlBrowserPacks.Controls.RemoveAt(br_pack_count - 1);
                 browser_pack_list.RemoveAt(br_pack_count - 1);
                 br_pack_count--;
+                if (selected_package >= br_pack_count)
+                    this.loadFirstBookmarkedSite(null, br_pack_count - 1);
             }
         }
 
@@ -1329,7 +1332,9 @@ namespace LinearDesktop
                 FileStream fs = File.OpenRead("bookmarks.data");
                 StreamReader sr = new StreamReader(fs);
                 BinaryFormatter bf = new BinaryFormatter();
-                bookmarksHT = (Hashtable)bf.Deserialize(sr.BaseStream);
+                bf.Binder = new SavedDataBinder(typeof(Hashtable), typeof(ArrayList), typeof(BookmarkData));
+                using (sr)
+                    bookmarksHT = (Hashtable)bf.Deserialize(sr.BaseStream);
                 sr.Close();
             }
             catch (FileNotFoundException)
@@ -1339,6 +1344,7 @@ namespace LinearDesktop
             catch (Exception)
             {
                 init_mrkd = false;
+                InitializeBookmarks();
             }
             return init_mrkd;
         }
@@ -1374,8 +1380,9 @@ namespace LinearDesktop
             {
                 bkmark_img = global::LinearDesktop.Properties.Resources.bookmark_0;
             }
-            pnlBkmrk.BackgroundImage = bkmark_img;
+            //  after the text, whose change handler sets the not-ready icon
             textBox1.Text = url;
+            pnlBkmrk.BackgroundImage = bkmark_img;
             BrowsingActivityAnimation.BrowsingActivity();
         }
 

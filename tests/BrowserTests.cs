@@ -118,6 +118,8 @@ namespace LinearDesktop.Tests
             Assert.Equal(-Screen.PrimaryScreen.Bounds.Width, desktop.getPanelBRPacks().Left);
 
             click(pack(1).getClosePanel());
+            Assert.Equal(0, desktop.getPanelBRPacks().Left);
+            click(control<Panel>("pnlNavBk"));
             click(pack(0).getClosePanel());
             Assert.Single(desktop.getPanelBRPacks().Controls);
             Assert.Equal(2, control<Panel>("pnlIndicatorBR").Controls.Count);

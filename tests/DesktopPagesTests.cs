@@ -3,6 +3,8 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
+using System.Threading;
 using System.Windows.Forms;
 using LinearDesktop.Controller;
 using LinearDesktop.Controller.DesktopBuilding;
@@ -44,10 +46,11 @@ namespace LinearDesktop.Tests
 
             Host.doubleClick(tile(page, "tool"));
             Assert.EndsWith("tool.exe ", Host.log(1)[0]);
+            Assert.Equal("There is no application associated with .txt type of file", Host.message(() => Host.doubleClick(tile(page, "Welcome"))));
         }
 
         [Fact]
-        public void DocumentsPageKeepsANameWithoutExtensionWhole()
+        public void DocumentsPageKeepsANameWithoutExtensionWholeAndSaysWhenAFileHasNoProgram()
         {
             String documents = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             File.WriteAllText(Path.Combine(documents, "README"), "");
@@ -56,6 +59,7 @@ namespace LinearDesktop.Tests
             Panel page = new DTDocuments(600, 1200).getBasePanel();
             Assert.Contains("README", Host.captions(page));
             Assert.Contains("letter", Host.captions(page));
+            Assert.Equal("There is no application associated with .txt type of file", Host.message(() => Host.doubleClick(icon(tile(page, "letter")))));
         }
 
         [Fact]
@@ -89,6 +93,14 @@ namespace LinearDesktop.Tests
 
             Host.doubleClick(tile(page, "slideshow"));
             Assert.EndsWith("slideshow.exe ", Host.log(1)[0]);
+        }
+
+        [Fact]
+        public void PicturesPageShowsAFileItCannotReadAsAPictureByItsIcon()
+        {
+            File.WriteAllText(Path.Combine(dir, "Pictures", "broken.png"), "not a picture");
+
+            Assert.Equal(new[] { "broken" }, Host.captions(new DTPictures(600, 1200).getBasePanel()));
         }
 
         [Fact]
@@ -190,8 +202,11 @@ namespace LinearDesktop.Tests
             desktop.Dispose();
         }
 
+        [DllImport("libc")]
+        static extern int seteuid(uint euid);
+
         [Fact]
-        public void StartEndsARunningExplorer()
+        public void StartEndsARunningExplorerButLeavesOneItHasNoRightToEnd()
         {
             File.Copy("/bin/sleep", Path.Combine(dir, "explorer"));
             Process.Start("chmod", "+x explorer").WaitForExit();
@@ -199,6 +214,22 @@ namespace LinearDesktop.Tests
 
             new ClearExistingDesktop().clearScreen();
             Assert.True(explorer.WaitForExit(5000));
+
+            //  another user's, and a start by an ordinary user (Mono names it from its command line)
+            Process other = Process.Start("setpriv", "--reuid=1000 --regid=1000 --clear-groups bash -c 'exec -a explorer sleep 30'");
+            while (!File.ReadAllText("/proc/" + other.Id + "/cmdline").StartsWith("explorer"))
+                Thread.Sleep(50);
+            Assert.Equal(0, seteuid(65534));
+            try
+            {
+                new ClearExistingDesktop().clearScreen();
+            }
+            finally
+            {
+                seteuid(0);
+            }
+            Assert.False(other.HasExited);
+            other.Kill();
         }
     }
 }

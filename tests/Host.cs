@@ -94,6 +94,31 @@ namespace LinearDesktop.Tests
             return found;
         }
 
+        //  the text of the message box that an action shows, closed as a user's OK closes it
+        //  (Mono's message box keeps its text in msgbox_text); null when none is shown
+        public static String message(Action action)
+        {
+            String text = null;
+            System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
+            closer.Interval = 100;
+            closer.Tick += delegate
+            {
+                foreach (Form form in Application.OpenForms)
+                {
+                    if (form.GetType().Name == "MessageBoxForm")
+                    {
+                        text = field<String>(form, "msgbox_text");
+                        form.Close();
+                        break;
+                    }
+                }
+            };
+            closer.Start();
+            action();
+            closer.Dispose();
+            return text;
+        }
+
         //  a stand-in program that logs its command line to host.log in the working folder
         public static String program(String path)
         {

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 
 using System.IO;
 using LinearDesktop.Model;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace LinearDesktop.Controller
@@ -37,10 +38,19 @@ namespace LinearDesktop.Controller
             {
                 Stream str = File.Open(pref_file_name, FileMode.Open);
                 BinaryFormatter bf = new BinaryFormatter();
-                pd = (PreferenceData)bf.Deserialize(str);
+                bf.Binder = new SavedDataBinder(typeof(PreferenceData), typeof(Color));
+                using (str)
+                    pd = (PreferenceData)bf.Deserialize(str);
                 str.Close();
             }
             catch (FileNotFoundException)
+            {
+            }
+            //  a file that can't be read back as preferences gives the defaults
+            catch (SerializationException)
+            {
+            }
+            catch (InvalidCastException)
             {
             }
             return pd;

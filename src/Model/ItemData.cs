@@ -39,14 +39,14 @@ namespace LinearDesktop.Model
             this.icon_4_file = SystemIcons.WinLogo;
             this.full_file_path = file.FullName;
             this.folder = false;
-            this.shortcut = file.Extension.Equals(".lnk");
+            this.shortcut = file.Extension.Equals(".lnk", StringComparison.OrdinalIgnoreCase);
             this.target_file = full_file_path;
             if (shortcut)
             {
                 this.target_file = getTargetFile();
             }
             this.parameters = "";
-            this.associated_program = getAssociatedProgram(file.Extension);
+            this.associated_program = getAssociatedProgram(file.Extension.TrimStart('.'));
         }
 
         private String getTargetFile()
@@ -139,11 +139,11 @@ namespace LinearDesktop.Model
             }
             else if (ext.Equals("bmp") || ext.Equals("png") || ext.Equals("jpg") || ext.Equals("jpeg"))
             {
-                associated_program_local = "paint.exe";
+                associated_program_local = "mspaint.exe";
             }
             else if (ext.Equals("htm") || ext.Equals("html") || ext.Equals("xml"))
             {
-                associated_program_local = "iexplorer.exe";
+                associated_program_local = "iexplore.exe";
             }
             return associated_program_local;
         }

@@ -30,6 +30,10 @@ namespace LinearDesktop.Controller.DesktopBuilding
                     catch (InvalidOperationException)
                     { 
                     }
+                    //  another user's process, that this one has no right to end
+                    catch (System.ComponentModel.Win32Exception)
+                    {
+                    }
                  }
 
             }

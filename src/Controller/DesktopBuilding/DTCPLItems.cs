@@ -53,9 +53,9 @@ namespace LinearDesktop.Controller.DesktopBuilding
                 FileInfo[] files = d.GetFiles();
                 for (int i = 0; i < files.Length; i++)
                 {
-                    // This is an ordinal, case-sensitive match, so a file ending ".CPL" is not
-                    // listed.
-                    if (files[i].Extension.Equals(".cpl"))
+                    // Extensions are matched without regard to case, so a file ending ".CPL" is
+                    // listed too.
+                    if (files[i].Extension.Equals(".cpl", StringComparison.OrdinalIgnoreCase))
                     {
                         var item_d = new ItemData(files[i]);
                         placeGridAtPosition(file_ctr, item_d);

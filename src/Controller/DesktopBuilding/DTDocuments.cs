@@ -153,7 +153,14 @@ namespace LinearDesktop.Controller.DesktopBuilding
             ItemData itemdata = (ItemData)p.Tag;
 
             string filepath = itemdata.getFullFilePath();
-            Process.Start(filepath);
+            try
+            {
+                Process.Start(filepath);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                MessageBox.Show("There is no application associated with " + itemdata.getFileExtension() + " type of file");
+            }
      
         }
 
@@ -163,7 +170,14 @@ namespace LinearDesktop.Controller.DesktopBuilding
             ItemData itemdata = (ItemData)p.Tag;
             
             string filepath = itemdata.getFullFilePath();
-            Process.Start(filepath);
+            try
+            {
+                Process.Start(filepath);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                MessageBox.Show("There is no application associated with " + itemdata.getFileExtension() + " type of file");
+            }
             
         }
     

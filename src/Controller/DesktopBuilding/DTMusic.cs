@@ -162,7 +162,13 @@ namespace LinearDesktop.Controller.DesktopBuilding
             catch (System.ComponentModel.Win32Exception)
             {
                 MessageBox.Show("There is no application associated with "+ itemdata.getFileExtension() +" type of file");
-                Process.Start("C:\\Program Files\\Windows Media Player\\wmplayer.exe", fName);
+                try
+                {
+                    Process.Start("C:\\Program Files\\Windows Media Player\\wmplayer.exe", "\"" + fName + "\"");
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                }
             }
         }
 

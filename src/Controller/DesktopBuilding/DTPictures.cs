@@ -160,11 +160,19 @@ namespace LinearDesktop.Controller.DesktopBuilding
             {
                 // Disposing releases the file, which FromFile keeps locked while the image lives.
                 // The thumbnail is a separate image and outlives it.
-                using (Image full_img = Image.FromFile(fpath))
+                try
                 {
-                    // Always 32 x 32, whatever the picture's shape, inside the 40 x 40 box.
-                    // ImageLayout.None leaves 8 px spare at the right and bottom.
-                    img = full_img.GetThumbnailImage(32, 32, null, IntPtr.Zero);
+                    using (Image full_img = Image.FromFile(fpath))
+                    {
+                        // Always 32 x 32, whatever the picture's shape, inside the 40 x 40 box.
+                        // ImageLayout.None leaves 8 px spare at the right and bottom.
+                        img = full_img.GetThumbnailImage(32, 32, null, IntPtr.Zero);
+                    }
+                }
+                // FromFile's answer to a file that isn't a picture it can read: it shows its icon
+                catch (OutOfMemoryException)
+                {
+                    img = itmdta.getFileIcon().ToBitmap();
                 }
             }
             else 
@@ -202,9 +210,15 @@ namespace LinearDesktop.Controller.DesktopBuilding
             catch (Win32Exception)
             {
                 // The user is told, then the file is passed to a fixed viewer path. If that launch
-                // fails too, its exception leaves this handler.
+                // fails too, nothing more is done.
                 MessageBox.Show("There is no application associated with "+itemdata.getFileExtension()+" type of file");                
-                Process.Start(@"C:\Program Files\Windows Photo Gallery\WindowsPhotoGallery.exe", file_path);
+                try
+                {
+                    Process.Start(@"C:\Program Files\Windows Photo Gallery\WindowsPhotoGallery.exe", "\"" + file_path + "\"");
+                }
+                catch (Win32Exception)
+                {
+                }
             }
             
         }

@@ -60,9 +60,9 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
                 foreach (var file in arr)
                 {
-                    // These tests are exact and case-sensitive: ".EXE" or "Setup.exe" would not
-                    // match them.
-                    if (file.Extension.Equals(".exe") || file.Extension.Equals(".lnk"))
+                    // The extension tests ignore case; the name tests are exact and case-sensitive:
+                    // "Setup.exe" would not match them.
+                    if (file.Extension.Equals(".exe", StringComparison.OrdinalIgnoreCase) || file.Extension.Equals(".lnk", StringComparison.OrdinalIgnoreCase))
                     {
                         if (!file.Name.Equals("install.exe") && !file.Name.Equals("setup.exe") && !file.Name.Equals("Uninstall.exe"))
                         {

@@ -150,7 +150,14 @@ namespace LinearDesktop.Controller.DesktopBuilding
             PictureBox pic = (PictureBox)sender;
             ItemData temp_itemdata = (ItemData)pic.Tag;
             String file_location = temp_itemdata.getFullFilePath();
-            Process.Start(file_location);
+            try
+            {
+                Process.Start(file_location);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                MessageBox.Show("There is no application associated with " + temp_itemdata.getFileExtension() + " type of file");
+            }
         }
 
         private void gridPanel_MouseDoubleClick(object sender, MouseEventArgs e)
@@ -158,7 +165,14 @@ namespace LinearDesktop.Controller.DesktopBuilding
             Panel pnl = (Panel)sender;
             ItemData temp_itemdata = (ItemData)pnl.Tag;
             String file_location = temp_itemdata.getFullFilePath();
-            Process.Start(file_location);
+            try
+            {
+                Process.Start(file_location);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                MessageBox.Show("There is no application associated with " + temp_itemdata.getFileExtension() + " type of file");
+            }
         }
     }
 }

@@ -142,6 +142,8 @@ namespace LinearDesktop.Controller.DesktopBuilding
             p_lab.TextAlign = ContentAlignment.TopCenter;
             p_lab.Dock = DockStyle.Bottom;
             p_lab.BackColor = System.Drawing.Color.Transparent;
+            p_lab.MouseDoubleClick += new MouseEventHandler(gridPanel_MouseDoubleClick);
+            p_lab.Tag = itemdata;
             
             p1.Controls.Add(p_lab);
             p1.Controls.Add(p_picb);
@@ -155,15 +157,29 @@ namespace LinearDesktop.Controller.DesktopBuilding
             PictureBox p = (PictureBox)sender;
             ItemData itdata = (ItemData)p.Tag;
             string file = itdata.getFullFilePath();
-            Process.Start(file);
+            try
+            {
+                Process.Start(file);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                MessageBox.Show("There is no application associated with " + itdata.getFileExtension() + " type of file");
+            }
         }
 
         private void gridPanel_MouseDoubleClick(object sender, MouseEventArgs e)
         {
-            Panel p = (Panel)sender;
+            Control p = (Control)sender;
             ItemData itdata = (ItemData)p.Tag;
             string file = itdata.getFullFilePath();
-            Process.Start(file);
+            try
+            {
+                Process.Start(file);
+            }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                MessageBox.Show("There is no application associated with " + itdata.getFileExtension() + " type of file");
+            }
         }
     }
 }
