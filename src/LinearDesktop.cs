@@ -1335,7 +1335,6 @@ namespace LinearDesktop
                 bf.Binder = new SavedDataBinder(typeof(Hashtable), typeof(ArrayList), typeof(BookmarkData));
                 using (sr)
                     bookmarksHT = (Hashtable)bf.Deserialize(sr.BaseStream);
-                sr.Close();
             }
             catch (FileNotFoundException)
             {

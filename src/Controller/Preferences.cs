@@ -41,7 +41,6 @@ namespace LinearDesktop.Controller
                 bf.Binder = new SavedDataBinder(typeof(PreferenceData), typeof(Color));
                 using (str)
                     pd = (PreferenceData)bf.Deserialize(str);
-                str.Close();
             }
             catch (FileNotFoundException)
             {
