@@ -852,7 +852,7 @@ namespace LinearDesktop
         //  insert system contents into a content panel
         public void addSystemContents(Panel ctntpnl,string base_address)
         {
-            ZeroPointPack2 zero_point_pack = new ZeroPointPack2(this.pnlContents.Height,this.pnlContents.Width);
+            ZeroPointPack zero_point_pack = new ZeroPointPack(this.pnlContents.Height,this.pnlContents.Width);
             zero_point_pack.Initialize(base_address,true);
              Panel pnl = zero_point_pack.getBasePanel();
              ctntpnl.Controls.Add(pnl);
@@ -861,7 +861,7 @@ namespace LinearDesktop
         //  insert system contents into a content panel
         public void addSystemContents(Panel ctntpnl, string base_address1, string base_address2)
         {
-            ZeroPointPack2 zero_point_pack = new ZeroPointPack2(this.pnlContents.Height, this.pnlContents.Width);
+            ZeroPointPack zero_point_pack = new ZeroPointPack(this.pnlContents.Height, this.pnlContents.Width);
             zero_point_pack.Initialize(base_address1, base_address2);
             Panel pnl = zero_point_pack.getBasePanel();
             ctntpnl.Controls.Add(pnl);

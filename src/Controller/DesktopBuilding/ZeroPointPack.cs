@@ -11,12 +11,12 @@ namespace LinearDesktop.Controller.DesktopBuilding
     /// Icon grid built from the files of one or two folders. Double-clicking a tile opens the file
     /// through its shell association.
     /// </summary>
-    class ZeroPointPack2
+    class ZeroPointPack
     {
         private Panel content_panel;
         private Panel grid_base_panel;
 
-        public ZeroPointPack2(int height, int width)
+        public ZeroPointPack(int height, int width)
         {
             content_panel = new Panel();
             content_panel.Height = height;
