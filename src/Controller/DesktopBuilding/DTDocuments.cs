@@ -111,10 +111,10 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
             grid_text.Text = itemdata.getFileName();
             // Index must be above 0, so a name that starts with its extension keeps its full text.
-            int last_dot_index = grid_text.Text.IndexOf(itemdata.getFileExtension());
-            if (last_dot_index > 0)
+            int ext_index = grid_text.Text.IndexOf(itemdata.getFileExtension());
+            if (ext_index > 0)
             {
-                grid_text.Text = grid_text.Text.Substring(0, last_dot_index);
+                grid_text.Text = grid_text.Text.Substring(0, ext_index);
             }
             grid_text.Multiline = true;
             grid_text.WordWrap = true;

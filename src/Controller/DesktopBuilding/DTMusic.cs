@@ -69,17 +69,17 @@ namespace LinearDesktop.Controller.DesktopBuilding
             int x_cord = 50;
             int y_cord = 50;
 
-            int instial_x_cord = 0;
-            int instial_y_cord = 0;
+            int grid_x_cord = 0;
+            int grid_y_cord = 0;
 
             Size sz = new Size(grid_width, grid_height);
             int line_nr = pos / grids_per_line;
             int element_pos = pos % grids_per_line;
 
-            instial_x_cord = (element_pos * (grid_width + gap_width)) + x_cord;
-            instial_y_cord = (line_nr * (grid_height + gap_height)) + y_cord;
+            grid_x_cord = (element_pos * (grid_width + gap_width)) + x_cord;
+            grid_y_cord = (line_nr * (grid_height + gap_height)) + y_cord;
 
-            Panel gridPnl = getGridPanel(itemdata, sz, new Point(instial_x_cord, instial_y_cord));
+            Panel gridPnl = getGridPanel(itemdata, sz, new Point(grid_x_cord, grid_y_cord));
             grid_base_panel.Controls.Add(gridPnl);
         }
 

@@ -64,8 +64,8 @@ namespace LinearDesktop.Controller.DesktopBuilding
             int grid_width = 90;
             int y_gap = 10;
             int x_gap = 10;
-            int end_pos = 0;
-            int eidt_pos = 0;
+            int x_pos = 0;
+            int y_pos = 0;
             int y_start = 50;
             int x_start = 50;
 
@@ -75,10 +75,10 @@ namespace LinearDesktop.Controller.DesktopBuilding
             int rowctr = pos / grids_per_page; //y
             int colctr = pos % grids_per_page; //x
 
-            end_pos = (colctr * (grid_width + x_gap)) + x_start;
-            eidt_pos = rowctr * (grid_height + y_gap) + y_start;
+            x_pos = (colctr * (grid_width + x_gap)) + x_start;
+            y_pos = rowctr * (grid_height + y_gap) + y_start;
 
-            Panel grid_panel = getGridPanel(itemdata, size, new Point(end_pos, eidt_pos));
+            Panel grid_panel = getGridPanel(itemdata, size, new Point(x_pos, y_pos));
             grid_base_panel.Controls.Add(grid_panel);
             // The whole content panel is repainted after every icon is added.
             content_panel.Refresh();
