@@ -37,10 +37,10 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
             // Tiles are built in the constructor, so a failure finding cmd.exe or its icon
             // surfaces from the constructor call.
-            constructDocuments();
+            constructDesktop();
         }
 
-        private void constructDocuments()
+        private void constructDesktop()
         {
             string cmdfile = getFolderPath(Environment.SpecialFolder.System);
             cmdfile += "//cmd.exe";

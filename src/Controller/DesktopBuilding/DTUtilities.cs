@@ -31,7 +31,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
         public DTUtilities(int height, int width)
         {
-            // Created before constructDocuments runs, because getGridPanel registers every tile's
+            // Created before constructDesktop runs, because getGridPanel registers every tile's
             // description on it.
             tooltips = new ToolTip();
             //initialization
@@ -47,10 +47,10 @@ namespace LinearDesktop.Controller.DesktopBuilding
 
             // Runs last, so grid_base_panel is already docked inside content_panel when tiles are
             // added.
-            constructDocuments();
+            constructDesktop();
         }
 
-        private void constructDocuments()
+        private void constructDesktop()
         {
             // The system folder; every entry except Windows Explorer is resolved under it.
             string path = getFolderPath(Environment.SpecialFolder.System);
@@ -226,7 +226,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
         #region Utilities data
 
         /// <summary>
-        /// The basic tools, in grid order. Every path is built without checking; constructDocuments
+        /// The basic tools, in grid order. Every path is built without checking; constructDesktop
         /// drops those whose file is absent.
         /// </summary>
         private ArrayList UtilitiesData(string path)
