@@ -1105,14 +1105,14 @@ namespace LinearDesktop
             String imageName = Guid.NewGuid().ToString();
             String imageNameFormat = "data//images//" + imageName.Substring(0, 13) + ".png";
             BookmarkData bkmrkdta = new BookmarkData(brwsrTitle, linkToWebsite, imageNameFormat, -1, -1);
-            String favicon2Link = @"http://" + webBrowser.Url.Host + @"/favicon.ico";
-            pictureBox1.ImageLocation = favicon2Link;
+            String faviconLink = @"http://" + webBrowser.Url.Host + @"/favicon.ico";
+            pictureBox1.ImageLocation = faviconLink;
             pictureBox1.Refresh();
             pnlBkmrk.Tag = bkmrkdta;
             this.updateStatusElements(linkToWebsite, true);
             if (this.log_history)
             {
-                addInHistory(favicon2Link, brwsrTitle, linkToWebsite);
+                addInHistory(faviconLink, brwsrTitle, linkToWebsite);
             }
             this.log_history = false;
         }

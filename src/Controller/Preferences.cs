@@ -87,7 +87,7 @@ namespace LinearDesktop.Controller
         {
         }
 
-        public void changeBackgroundImag(Panel a_panel, Image image)
+        public void changeBackgroundImage(Panel a_panel, Image image)
         {
         }
 

@@ -125,7 +125,7 @@ namespace LinearDesktop.Model
             return this.associated_program;
         }
 
-        //*************************** provides file extension and associated pcogram ********************************
+        //*************************** provides file extension and associated program ********************************
         private String getAssociatedProgram(String ext)
         {
             String associated_program_local = "notepad.exe";

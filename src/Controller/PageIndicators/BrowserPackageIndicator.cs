@@ -21,7 +21,7 @@ namespace LinearDesktop.Controller.PageIndicators
             indktr_bkgd = bkgd;
             base_panel = new Panel();
             associated_panel = content_pnl;
-            indicatror_label(indktr_pos);
+            indicator_label(indktr_pos);
             decorateIndicator();
         }
 
@@ -38,7 +38,7 @@ namespace LinearDesktop.Controller.PageIndicators
             
         }
 
-        private void indicatror_label(int position)
+        private void indicator_label(int position)
         {
             base_label = new Label();
 

@@ -24,7 +24,7 @@ namespace LinearDesktop.Controller.PageIndicators
             indktr_bkgd = bkgd;
             base_panel = new Panel();
             associated_panel = content_pnl;
-            indicatror_label(indktr_pos);
+            indicator_label(indktr_pos);
             decorateIndicator();
         }
 
@@ -40,7 +40,7 @@ namespace LinearDesktop.Controller.PageIndicators
             base_panel.BackgroundImageLayout = ImageLayout.Center;
         }
 
-        private void indicatror_label(int position)
+        private void indicator_label(int position)
         {
             base_label = new Label();
 
