@@ -932,8 +932,6 @@ namespace LinearDesktop
         void pnlPropBtn_Click(object sender, System.EventArgs e)
         {
             this.bringSettingsElementsAtFront();
-
-            int mCoutCount = pnlContentsBM.Controls.Count;
         }
 
         void pnlProgram_Click(object sender, System.EventArgs e)
@@ -1177,15 +1175,7 @@ namespace LinearDesktop
         {
             LinearDesktop.selected_package = nr;
 
-            int newLctn;
-            if (selected_package == 0)
-            {
-                newLctn = (selected_package * 35) + 40;
-            }
-            else
-            {
-                newLctn = (selected_package * 35) + 40;
-            }
+            int newLctn = (selected_package * 35) + 40;
             pnlSelector.Location = new Point(newLctn, 0);
         }
 

@@ -103,7 +103,7 @@ namespace LinearDesktop.Controller.DesktopBuilding
             gridPic.BackgroundImageLayout = ImageLayout.None;
             try
             {
-                gridPic.BackgroundImage = (Bitmap)itemdata.getFileIcon().ToBitmap();
+                gridPic.BackgroundImage = itemdata.getFileIcon().ToBitmap();
             }
             catch (ArgumentException)
             {
